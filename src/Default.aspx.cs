@@ -117,9 +117,8 @@ namespace SunsetSunrise
 
         protected string convert_to_hour(double time)
         {
-            // Minutes are rounded, not floored, so 6.999 gives 6:60.
             int hour = Convert.ToInt32(Math.Floor(time));
-            int min = Convert.ToInt32((time - hour) * 60);
+            int min = Convert.ToInt32(Math.Floor(time * 60)) - hour * 60;
 
             if (min < 10)
                 return (hour + ":0"+min);
@@ -131,7 +130,7 @@ namespace SunsetSunrise
         /// Expects the query to return at least one row with time_zone, country_code, latitude and
         /// longitude; an empty result throws on Rows[0].
         /// </summary>
-        public static string[] Get_Data(string query)
+        public static string[] Get_Data(string query, params MySqlParameter[] parameters)
         {
             object time_zone, country_code, latitude, longitude;
             
@@ -145,6 +144,7 @@ namespace SunsetSunrise
             {
                 command.CommandText = query;
                 command.Connection = connection;
+                command.Parameters.AddRange(parameters);
                 adapter.SelectCommand = command;
                 
                 DataTable table = new DataTable();
